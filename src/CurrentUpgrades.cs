@@ -28,30 +28,30 @@ public class CurrentUpgrades {
     
 
     /// <summary>
-    /// Returns the first table that holds the trait, so permanent values are returned and temporary
-    /// bonuses for the same trait are never added.
+    /// Returns the sum of the tables that hold the trait, so temporary bonuses add to permanent values.
     /// </summary>
     public float this[UpgradeTrait trait]
 	{
 		get
 		{
+			float sum = 0;
 			if (permanentTraits.ContainsKey(trait)) 
             {
-				return permanentTraits[trait];
+				sum += permanentTraits[trait];
 			}
 
 			if (temperaryTraits.ContainsKey(trait)) 
             {
-				return temperaryTraits[trait];
+				sum += temperaryTraits[trait];
             }
 
 			if (currentLevelTraits.ContainsKey(trait)) {
-				return currentLevelTraits[trait];
+				sum += currentLevelTraits[trait];
 			}
 
 
 			// Traits not in any table, such as ones only in DEFAULT_TRAIT_VALUES, read as 0.
-			return 0;
+			return sum;
 		}
 
 	}

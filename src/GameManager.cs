@@ -315,6 +315,9 @@ public class GameManager
                 break;
             case GameState.Rewards:
                 gameStateTimer = 0;
+                // The crowd pays the diver, then the upgrades that last one dive end.
+                Currency += (int)(Constants.DEFAULT_TRAIT_VALUES[UpgradeTrait.Popularity] + PlayerUpgrades[UpgradeTrait.Popularity]);
+                PlayerUpgrades.DayReset();
                 break;
             case GameState.InStore:
                 UIManager.Instance.OpenStoreUI();

@@ -114,6 +114,7 @@ public abstract class PausePhysObjScript : PauseObjScript
                 {
                     pausedVelocity = RBody.velocity;
                     pausedAngularVelocity = RBody.angularVelocity;
+                    defaultKinematic = RBody.isKinematic;
                     RBody.velocity = default(Vector3);
                     RBody.angularVelocity = default(Vector3);
                     RBody.isKinematic = true;
@@ -122,8 +123,7 @@ public abstract class PausePhysObjScript : PauseObjScript
                 {
                     RBody.velocity = pausedVelocity;
                     RBody.angularVelocity = pausedAngularVelocity;
-                    // Restores the kinematic state read in Initialize, not the state at pause
-                    // time.
+                    // Restores the kinematic state at pause time.
                     RBody.isKinematic = defaultKinematic;
                 }
         }
@@ -160,6 +160,7 @@ public abstract class PausePhys2DObjScript : PauseObjScript
                 {
                     pausedVelocity = RBody.velocity;
                     pausedAngularVelocity = RBody.angularVelocity;
+                    defaultKinematic = RBody.isKinematic;
                     RBody.velocity = default(Vector2);
                     RBody.angularVelocity = 0;
                     RBody.isKinematic = true;

@@ -1,0 +1,9 @@
+public enum GameState
+{
+    CameraLerpToPlayer,
+    PlayerJumpControl,
+    InAir,
+    Splash,
+    Rewards,
+    InStore
+}

@@ -1,0 +1,7 @@
+public enum UpgradeCategory
+{
+    Permanent,
+    Temporary,
+    Enviromental,
+    LevelSpecific
+}

@@ -1,0 +1,10 @@
+public enum UpgradeTrait
+{
+    Height,
+    Width,
+    Agility,
+    Strength,
+    Popularity,
+    BoardHeight,
+    BoardLength
+}
