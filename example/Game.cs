@@ -114,6 +114,12 @@ public static class Game
         return EngineHost.Live.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c);
     }
 
+    /// <summary>The first live object of that name.</summary>
+    public static GameObject Named(string name)
+    {
+        return EngineHost.Live.FirstOrDefault(o => o.name == name);
+    }
+
     public static void Frames(int count)
     {
         for (int i = 0; i < count; i++)

@@ -81,7 +81,7 @@ public static class Program
 
     static string Label(string name)
     {
-        GameObject label = EngineHost.Live.First(o => o.name == name);
+        GameObject label = Game.Named(name);
         return label.GetComponent<Text>() ? label.GetComponent<Text>().text : label.GetComponent<Image>().sprite.name;
     }
 

@@ -34,7 +34,7 @@ public class DiveTests : GameTest
         Assert.Equal(new Vector2(-1.5f, 3), (Vector2)game.Player.transform.position);
         Assert.Equal(.8f, game.Player.transform.localScale.x);
         Assert.Equal(185, game.Pool.EmptySpeed);
-        Assert.All(new[] { "base", "foreground", "sky", "transition", "space", "pool" }, name => Assert.NotNull(Named(name)));
+        Assert.All(new[] { "base", "foreground", "sky", "transition", "space", "pool" }, name => Assert.NotNull(Game.Named(name)));
         Vector2[] clouds = EngineHost.Live.Where(o => o.name == "Cloud").Select(o => (Vector2)o.transform.position).ToArray();
         Assert.NotEmpty(clouds);
         Assert.All(clouds, a => Assert.All(clouds.Where(b => !b.Equals(a)), b => Assert.True(Vector2.Distance(a, b) > 12)));
@@ -109,7 +109,7 @@ public class DiveTests : GameTest
 
         Assert.Contains("[sound] AudioSource plays Splash", Capture(() => diver.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D())));
         Assert.Equal(GameState.Splash, GameManager.Instance.State);
-        Assert.False(Named("Feet").GetComponent<Collider2D>().enabled);
+        Assert.False(Game.Named("Feet").GetComponent<Collider2D>().enabled);
         Assert.Equal(4.35f * (1 - topSpeed / 185), WaterLevel(), 3);
         // Only the first hit splashes.
         diver.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D());

@@ -65,12 +65,4 @@ public abstract class GameTest
         }
         return output.ToString();
     }
-
-    protected static GameObject Named(string name)
-    {
-        foreach (GameObject obj in EngineHost.Live)
-            if (obj.name == name)
-                return obj;
-        return null;
-    }
 }

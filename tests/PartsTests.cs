@@ -78,10 +78,10 @@ public class PartsTests : GameTest
         board.Generate(2, 5);
         Assert.Equal(4, board.Length);
         Assert.Equal(0, board.Height);
-        Assert.Equal(-4, Named("Platform").transform.position.x);
+        Assert.Equal(-4, Game.Named("Platform").transform.position.x);
         GameObject[] extenders = EngineHost.Live.Where(o => o.name == "LengthExtender(Clone)").ToArray();
         Assert.Equal(new float[] { -2, -3 }, extenders.Select(o => o.transform.position.x));
-        Assert.Equal(extenders[0].GetComponent<Rigidbody2D>(), Named("TipObject").GetComponent<HingeJoint2D>().connectedBody);
+        Assert.Equal(extenders[0].GetComponent<Rigidbody2D>(), Game.Named("TipObject").GetComponent<HingeJoint2D>().connectedBody);
         Assert.Equal(2.88f, extenders[1].GetComponent<SpringJoint2D>().frequency, 4);
     }
 

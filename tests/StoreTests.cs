@@ -16,11 +16,11 @@ public class StoreTests : GameTest
         Game.Frames(1);
         Assert.Equal(Constants.STORE_DATA[0].Supplies.Select(t => t.ToString()), Buttons().Select(b => b.GetComponent<Image>().sprite.name));
         Assert.Equal("$5", Label("currencyText"));
-        Assert.False(Named("InfoPanel").activeSelf);
+        Assert.False(Game.Named("InfoPanel").activeSelf);
 
         Buttons().First(b => b.GetComponent<Image>().sprite.name == "MilkShake").OnClick();
-        Assert.True(Named("InfoPanel").activeSelf);
-        Assert.Equal("MilkShake", Named("InfoSprite").GetComponent<Image>().sprite.name);
+        Assert.True(Game.Named("InfoPanel").activeSelf);
+        Assert.Equal("MilkShake", Game.Named("InfoSprite").GetComponent<Image>().sprite.name);
         Assert.Equal("Milk Shake", Label("title"));
         Assert.Equal("Width + 1", Label("upgradeSubText"));
         Assert.Equal("A lil' bit of milk, lil' bit of shake...", Label("description"));
@@ -34,7 +34,7 @@ public class StoreTests : GameTest
         Assert.Equal(2, GameManager.Instance.Currency);
 
         UIManager.Instance.Store.CloseInfoPanel();
-        Assert.False(Named("InfoPanel").activeSelf);
+        Assert.False(Game.Named("InfoPanel").activeSelf);
         GameObject board = GameManager.Instance.Board;
         UIManager.Instance.Store.FinishUsingShop();
         Game.Frames(1);
@@ -75,6 +75,6 @@ public class StoreTests : GameTest
 
     static string Label(string name)
     {
-        return Named(name).GetComponent<Text>().text;
+        return Game.Named(name).GetComponent<Text>().text;
     }
 }

@@ -57,7 +57,7 @@ namespace UnityEngine
         public int sortingOrder;
     }
 
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse }
 
     public enum RigidbodyConstraints2D { None, FreezeRotation }
 
@@ -71,7 +71,7 @@ namespace UnityEngine
 
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            velocity += force / mass * (mode == ForceMode2D.Impulse ? 1 : Time.deltaTime);
+            velocity += force / mass;
         }
     }
 
