@@ -108,10 +108,16 @@ public static class Game
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }
 
+    /// <summary>The live components of that type, in the order their objects entered the scene.</summary>
+    public static T[] FindAll<T>() where T : Component
+    {
+        return EngineHost.Live.Select(o => o.GetComponent<T>()).Where(c => c).ToArray();
+    }
+
     /// <summary>The first live component of that type.</summary>
     public static T Find<T>() where T : Component
     {
-        return EngineHost.Live.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c);
+        return FindAll<T>().FirstOrDefault();
     }
 
     /// <summary>The first live object of that name.</summary>

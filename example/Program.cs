@@ -53,7 +53,7 @@ public static class Program
         ShowState();
         FramesUntil(() => Game.Find<ShopItemButton>());
 
-        Console.WriteLine("Store items: " + string.Join(", ", EngineHost.Live.Select(o => o.GetComponent<ShopItemButton>()).Where(b => b).Select(b => b.GetComponent<Image>().sprite.name)));
+        Console.WriteLine("Store items: " + string.Join(", ", Game.FindAll<ShopItemButton>().Select(b => b.GetComponent<Image>().sprite.name)));
         Console.WriteLine("Money " + Label("currencyText") + " / " + Label("secondaryCurrencyText"));
         Buy(UpgradeType.Celery);
         Buy(UpgradeType.DivingBoardLength);
@@ -70,7 +70,7 @@ public static class Program
     static void Buy(UpgradeType item)
     {
         Console.WriteLine("> " + item);
-        EngineHost.Live.Select(o => o.GetComponent<ShopItemButton>()).First(b => b && b.GetComponent<Image>().sprite.name == item.ToString()).OnClick();
+        Game.FindAll<ShopItemButton>().First(b => b.GetComponent<Image>().sprite.name == item.ToString()).OnClick();
         Console.WriteLine("Info panel: [" + Label("InfoSprite") + "] " + Label("title") + " | " + Label("upgradeSubText") + " | " + Label("description"));
         int money = GameManager.Instance.Currency;
         Console.WriteLine("> Buy");

@@ -14,11 +14,11 @@ public class StoreTests : GameTest
         GameManager.Instance.Currency = 5;
         GameManager.Instance.ChangeState(GameState.InStore);
         Game.Frames(1);
-        Assert.Equal(Constants.STORE_DATA[0].Supplies.Select(t => t.ToString()), Buttons().Select(b => b.GetComponent<Image>().sprite.name));
+        Assert.Equal(Constants.STORE_DATA[0].Supplies.Select(t => t.ToString()), Game.FindAll<ShopItemButton>().Select(b => b.GetComponent<Image>().sprite.name));
         Assert.Equal("$5", Label("currencyText"));
         Assert.False(Game.Named("InfoPanel").activeSelf);
 
-        Buttons().First(b => b.GetComponent<Image>().sprite.name == "MilkShake").OnClick();
+        Game.FindAll<ShopItemButton>().First(b => b.GetComponent<Image>().sprite.name == "MilkShake").OnClick();
         Assert.True(Game.Named("InfoPanel").activeSelf);
         Assert.Equal("MilkShake", Game.Named("InfoSprite").GetComponent<Image>().sprite.name);
         Assert.Equal("Milk Shake", Label("title"));
@@ -28,7 +28,7 @@ public class StoreTests : GameTest
         Assert.Equal(1, GameManager.Instance.PlayerUpgrades[UpgradeTrait.Width]);
         Assert.Equal("$2", Label("secondaryCurrencyText"));
 
-        Buttons().First(b => b.GetComponent<Image>().sprite.name == "Celery").OnClick();
+        Game.FindAll<ShopItemButton>().First(b => b.GetComponent<Image>().sprite.name == "Celery").OnClick();
         Assert.Contains("plays Error", Capture(UIManager.Instance.Store.PurchaseUpgrade));
         Assert.Equal(0, GameManager.Instance.PlayerUpgrades[UpgradeTrait.Agility]);
         Assert.Equal(2, GameManager.Instance.Currency);
@@ -66,11 +66,6 @@ public class StoreTests : GameTest
         Assert.Equal(3 + 3 * Mathf.Pow(30 / 30.3f, .85f), upgrades[UpgradeTrait.Agility], 4);
         upgrades.LevelReset();
         Assert.Equal(0, upgrades[UpgradeTrait.BoardLength]);
-    }
-
-    static ShopItemButton[] Buttons()
-    {
-        return EngineHost.Live.Select(o => o.GetComponent<ShopItemButton>()).Where(b => b).ToArray();
     }
 
     static string Label(string name)

@@ -159,13 +159,9 @@ namespace UnityEngine
             var clone = new GameObject(name, new Type[0], false) { activeSelf = activeSelf };
             map[this] = clone;
             map[transform] = clone.transform;
+            // The clone is not live yet, so AddComponent runs no Awake here.
             foreach (Component component in components.Where(c => c != transform))
-            {
-                var copy = (Component)Activator.CreateInstance(component.GetType(), true);
-                copy.gameObject = clone;
-                clone.components.Add(copy);
-                map[component] = copy;
-            }
+                map[component] = clone.AddComponent(component.GetType());
             foreach (Transform child in transform)
                 child.gameObject.Clone(map).transform.SetParent(clone.transform, false);
             return clone;
