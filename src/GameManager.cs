@@ -173,9 +173,9 @@ public class GameManager
 
             foreach (GameObject cloud in generatedClouds)
             {
-                if(Vector2.Distance(position, cloud.transform.position) < closestCloud)
+                if(Vector2.Distance(position, cloud.transform.localPosition) < closestCloud)
                 {
-                    closestCloud = Vector2.Distance(position, cloud.transform.position);
+                    closestCloud = Vector2.Distance(position, cloud.transform.localPosition);
                 }
             }
 

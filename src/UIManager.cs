@@ -41,7 +41,7 @@ public class UIManager
     {
         if(Input.GetKeyDown(KeyCode.G))
         {
-            // Each press instantiates another store; Store refers only to the newest one.
+            // Opens the store unless one is already open.
             OpenStoreUI();
         }
     }
@@ -61,6 +61,7 @@ public class UIManager
 
     public void OpenStoreUI()
     {
+        if (Store) return;
         Store = Object.Instantiate(GameManager.Instance.UIElements["ShopUI"]).GetComponent<StoreUI>();
         Store.GetComponent<Canvas>().worldCamera = GameManager.Instance.MainCamera;
     }
