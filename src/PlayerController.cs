@@ -15,7 +15,7 @@ public class PlayerController : PausePhys2DObjScript
     /// <summary>
     /// Bounces 0 to 2 are on the board; from the third launch on the player is in flight.
     /// </summary>
-    public bool IsBouncing { get { return NbrBounces < 3; } }
+    public bool IsBouncing { get { return NbrBounces < Constants.BOUNCES; } }
     public bool HitWater { get; set; }
 
     const float MAX_WIDTH_SCALE = 4;
@@ -58,7 +58,7 @@ public class PlayerController : PausePhys2DObjScript
         if(IsBouncing && timer > .1)
         {
             // E.g. power level 2, board length 5: 20000 + 2*15000*1.5 = 65000.
-            ApplyForce(20000 + UIManager.Instance.Jump.PowerLevel * 15000 * (1 + GameManager.Instance.PlayerUpgrades[UpgradeTrait.BoardLength] / 10f));
+            ApplyForce(Constants.POWER_LEVEL_BASE + UIManager.Instance.Jump.PowerLevel * Constants.POWER_LEVEL_MULTIPLIER * (1 + GameManager.Instance.PlayerUpgrades[UpgradeTrait.BoardLength] / 10f));
             timer = 0;
         }
     }
