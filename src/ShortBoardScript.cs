@@ -47,9 +47,9 @@ public class ShortBoardScript : BoardScript {
 			newExtender.transform.position = position;
 
 			// Joint everyting is being connected to
-			(previous.GetComponent<HingeJoint2D>() as Joint2D).connectedBody = newExtender.GetComponent<Rigidbody2D>();
+			previous.GetComponent<HingeJoint2D>().connectedBody = newExtender.GetComponent<Rigidbody2D>();
 
-			(newExtender.GetComponent<SpringJoint2D>() as Joint2D).connectedBody = BoardLengthBase.GetComponent<Rigidbody2D>();
+			newExtender.GetComponent<SpringJoint2D>().connectedBody = BoardLengthBase.GetComponent<Rigidbody2D>();
 			
 			newExtender.GetComponent<SpringJoint2D>().anchor = new Vector2( newExtender.GetComponent<SpriteRenderer>().sprite.texture.width / 100f, 0 );
 			// Segments nearer the tip get larger anchors: for i = 1 of 3 the factor is 3, so each
